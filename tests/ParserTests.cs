@@ -35,8 +35,10 @@ public class ParserTests
     public void CsvTableHoldsCellsByHeaderAndLaterRowsWin()
     {
         var properties = new Dictionary<string, Dictionary<string, string>>();
-        PropertyParserCSV.LoadFromCSVFile(WriteFile(Sheet), properties);
+        var settings = new Dictionary<string, string>();
+        PropertyParserCSV.LoadFromCSVFile(WriteFile(Sheet), properties, settings);
 
+        Assert.Equal("3", settings["VERSION"]);
         Assert.Equal(2, properties.Count);
         var sword = new Dictionary<string, string>
         {

@@ -22,16 +22,19 @@ namespace ExtPropertiesInternal
         /// </summary>
         const int TABLE_START_FAILSAFE = 20;
 
-        /// <summary>
-        /// sheetProperties is never read or filled here; header settings come only from
-        /// GetPropertySheetData.
-        /// </summary>
         public static void LoadFromCSVFile(string filePath, Dictionary<string, Dictionary<string, string>> properties, Dictionary<string, string> sheetProperties = null)
         {
             var sheetData = GetPropertySheetData(filePath);
             if(sheetData == null)
             {
                 return;
+            }
+            if(sheetProperties != null)
+            {
+                foreach(var setting in sheetData.sheetProperties)
+                {
+                    sheetProperties[setting.Key] = setting.Value;
+                }
             }
             // Rows merge into existing entries, so a later file overwrites equal ids and headers.
             LoadFromSheetData(sheetData, properties);
