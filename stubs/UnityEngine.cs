@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine, which cannot run here: only the members that the project calls,
 // so that its scripts build and run outside the editor. Not the engine's own code.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 
 namespace UnityEngine
@@ -16,7 +18,35 @@ namespace UnityEngine
     {
     }
 
-    public class MonoBehaviour : Object
+    public class GameObject : Object
+    {
+        readonly List<Component> components = new List<Component>();
+
+        public T AddComponent<T>() where T : Component, new()
+        {
+            var component = new T();
+            component.gameObject = this;
+            components.Add(component);
+            return component;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+    }
+
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+
+        public T[] GetComponents<T>()
+        {
+            return gameObject.GetComponents<T>();
+        }
+    }
+
+    public class MonoBehaviour : Component
     {
     }
 
@@ -40,6 +70,11 @@ namespace UnityEngine
         public static T FromJson<T>(string json)
         {
             return JsonConvert.DeserializeObject<T>(json);
+        }
+
+        public static object FromJson(string json, Type type)
+        {
+            return JsonConvert.DeserializeObject(json, type);
         }
     }
 }
