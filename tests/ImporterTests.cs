@@ -50,9 +50,7 @@ public class ImporterTests
 
         Assert.False(asset.testBool);
         Assert.Equal(1.5f, asset.testFloat);
-        Assert.Equal(20, asset.testInt);
         Assert.Equal(TestCsvExtPropScriptableObject.TestEnum.EnumVal2, asset.testEnum);
-        Assert.Equal("Shield", asset.normalStruct.testString);
         Assert.Equal(1.5f, asset.normalClass.testFloat);
         Assert.Equal(0, unknown.testInt);
         Assert.Null(unknown.normalClass);

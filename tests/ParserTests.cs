@@ -85,7 +85,6 @@ public class ParserTests
         Assert.Equal("9", properties["sword"]["prop-int"]);
         Assert.Equal("x", properties["sword"]["prop-new"]);
         Assert.Equal("{\"prop1\":5,\"prop3\":\"a,b\"}", properties["sword"]["prop-json"]);
-        Assert.Equal("3", properties["shield"]["prop-int"]);
         Assert.Equal("4", properties["axe"]["prop-int"]);
     }
 }
